@@ -883,16 +883,16 @@ public class BikerController : MonoBehaviour {
 					}
 
 					totalCrashes = GameMenuManager.instance.vehiclesSweepedTotal + GameMenuManager.instance.TotaleSweepPrec;
-					// Every multiple of 25 is caught by the first branch, so the branches for 50,
-					// 75 and 100 are never reached.
-					if (totalCrashes % TARGET_VEHICLESGRANDSWEEPEDVISIBLE == 0){
-						BonusList.RaiseBonus("BONUSGRANDSWEEPER25");
-					}else if (totalCrashes % (TARGET_VEHICLESGRANDSWEEPEDVISIBLE*2) == 0){
-						BonusList.RaiseBonus("BONUSGRANDSWEEPER50");
+					// Tested from the largest multiple down, since every multiple of 50, 75 and 100
+					// is also a multiple of 25.
+					if (totalCrashes % (TARGET_VEHICLESGRANDSWEEPEDVISIBLE*4) == 0){
+						BonusList.RaiseBonus("BONUSGRANDSWEEPER100");
 					}else if (totalCrashes % (TARGET_VEHICLESGRANDSWEEPEDVISIBLE*3) == 0){
 						BonusList.RaiseBonus("BONUSGRANDSWEEPER75");
-					}else if (totalCrashes % (TARGET_VEHICLESGRANDSWEEPEDVISIBLE*4) == 0){
-						BonusList.RaiseBonus("BONUSGRANDSWEEPER100");
+					}else if (totalCrashes % (TARGET_VEHICLESGRANDSWEEPEDVISIBLE*2) == 0){
+						BonusList.RaiseBonus("BONUSGRANDSWEEPER50");
+					}else if (totalCrashes % TARGET_VEHICLESGRANDSWEEPEDVISIBLE == 0){
+						BonusList.RaiseBonus("BONUSGRANDSWEEPER25");
 					}
 
 				}

@@ -36,7 +36,7 @@ public class ChallengeElement : MonoBehaviour {
 
         // The "new" label marks bonuses whose newfor_gameid matches the current game session's ID.
         if (newLabel != null)
-            newLabel.SetActive(bonus.newfor_gameid == GameMenuManager.instance.GameID);
+            newLabel.SetActive(GameMenuManager.instance != null && bonus.newfor_gameid == GameMenuManager.instance.GameID);
         if (toggle != null)
             toggle.isOn = gained;
         GetComponent<Image>().color = gained ? GainedColor : NotGainedColor;

@@ -352,6 +352,7 @@ public class GameMenuManager : MonoBehaviour {
 		}
 		SubmitScore(meterRaised, Setups.Coins, currentCoins);
 		CheckArchivementsAtEnd();
+        Setups.Coins = coinBeforeStartThisGame + currentCoins;
 		CheckQuestsAtEnd(meterRaised);
 		SetView(2);
 		EndMenu.GetComponent<AchvimentListGained> ().PanelUpdate ();
@@ -441,6 +442,7 @@ public class GameMenuManager : MonoBehaviour {
                     StatMenu.LastRecord = ActualMeterRaised;
                 }
                 SubmitScore(ActualMeterRaised, Setups.Coins, currentCoins);
+                Setups.Coins = coinBeforeStartThisGame + currentCoins;
 
         }
         SceneManager.LoadScene("Menu");

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class PathDefiner{
 	public enum RoadType{
-		Forward,
+		Straight,
 		CurveLeft,
 		CurveRight
 	}
@@ -18,7 +18,7 @@ public class PathDefiner{
 		/// </summary>
 		public float lenght{
 			get{
-				if( type == RoadType.Forward	) return forwardLenght * multiplier;
+				if( type == RoadType.Straight	) return forwardLenght * multiplier;
 				else return ray * (float)Math.PI / 2f * multiplier;
 			}
 		}

@@ -146,7 +146,7 @@ public class RoadManager : MonoBehaviour {
 		int spinneTrovata = Random.Range(0,totalProbabilitySplit);
 
 		int tccc = 0;
-		while(	spinneTrovata > probabilitySplitter[tccc]	) tccc++;
+		while(	spinneTrovata >= probabilitySplitter[tccc]	) tccc++;
 
 		currentRoadPartIndex = tccc;
 		RoadPart partInstace = (Instantiate(roadParts[currentRoadPartIndex].gameObject) as GameObject).GetComponent<RoadPart>();
@@ -158,7 +158,7 @@ public class RoadManager : MonoBehaviour {
 		currentRoadPart.gameObject.SetActive(true);
 		currentRoadPart.Initialize(currentRoadPartNumber);
 		roadsInstance.Add(currentRoadPart);
-		currentRoadPartIndex++;
+		currentRoadPartNumber++;
 
 		RoadFollower coinFollower = new RoadFollower(currentRoadPart);
 		int choice = UnityEngine.Random.Range(0, coinsCollection.childCount);

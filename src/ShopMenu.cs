@@ -82,8 +82,8 @@ public class ShopMenu : MonoBehaviour
 		accMin 				= properties.motos.Min(a => a.Acceleration);
 
 		//break
-		brakeMin			= properties.motos.Max(a => a.Brake);
-		brakeMax 			= properties.motos.Min(a => a.Brake);
+		brakeMin			= properties.motos.Min(a => a.Brake);
+		brakeMax 			= properties.motos.Max(a => a.Brake);
 
 		//fuel
 		fuelMax 			= properties.motos.Max(a => a.FuelCapacity);

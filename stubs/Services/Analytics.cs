@@ -1,0 +1,14 @@
+// Stands in for the Unity Analytics service (UnityEngine.Analytics): custom events are logged.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Analytics
+{
+	public static class Analytics
+	{
+		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
+		{
+			Debug.Log("Analytics.CustomEvent " + customEventName + " {" + string.Join(", ", eventData.Select(p => p.Key + "=" + p.Value)) + "}");
+		}
+	}
+}

@@ -1,0 +1,20 @@
+// Stands in for ImageEffectBase, the third-party base of the image effects: a shader and the material
+// made from it.
+using UnityEngine;
+
+public class ImageEffectBase : MonoBehaviour
+{
+	public Shader shader;
+
+	Material m_Material;
+
+	protected Material material
+	{
+		get
+		{
+			if (m_Material == null)
+				m_Material = new Material(shader);
+			return m_Material;
+		}
+	}
+}
