@@ -20,11 +20,11 @@ static class GameData
 		{
 			properties.motos[i] = new MotoProperty {
 				Cost = i * 500, ModelName = ModelNames[i % ModelNames.Length], name = "BIKE " + (i + 1),
-				texture = new Texture2D(1, 1), Velocity = 100 + i * 10, Acceleration = 1 + i * 0.2f,
+				texture = new Texture2D(1, 1) { name = "bike" + i }, Velocity = 100 + i * 10, Acceleration = 1 + i * 0.2f,
 				FuelCapacity = 15 + i, FuelConsume = 1 + i * 0.1f, NitroCapacity = 5 + i, SkidTime = 2, SkidForce = 0.4f,
 				Brake = 1 + i * 0.1f };
 			properties.biker[i] = new BikerProperty {
-				name = "RIDER " + (i + 1), Cost = i * 400, texture = new Texture2D(1, 1),
+				name = "RIDER " + (i + 1), Cost = i * 400, texture = new Texture2D(1, 1) { name = "rider" + i },
 				Aggressivity = 20 + i * 5, Reactivity = 50 + i * 5, Guide = 25 + i * 5, Brake = 1 + i * 0.1f };
 		}
 		string[] names = { "FUEL", "MAGNET", "SHIELD", "NITRO" };
@@ -39,7 +39,7 @@ static class GameData
 		for (int i = 0; i < 6; i++)
 		{
 			properties.levelProperty[i] = new LevelProperty {
-				image = new Texture2D(1, 1), trafficSpeedVelocity = 0.6f + i * 0.05f, numberOfCorsie = i == 5 ? 5 : 3 + i % 2,
+				image = new Texture2D(1, 1) { name = "level" + i }, trafficSpeedVelocity = 0.6f + i * 0.05f, numberOfCorsie = i == 5 ? 5 : 3 + i % 2,
 				TrafficEvey = i == 5 ? 15 : 25 - i, rain = i == 1, LightIntensity = i == 2 ? 0.2f : 1f,
 				AmbientColor = i == 2 ? Color.black : Color.white, SkyMaterial = new Material(Shader.Find("Skybox")),
 				SkyColor = i == 2 ? Color.black : Color.white, fog = i == 1, fogColor = Color.white,

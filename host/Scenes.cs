@@ -38,8 +38,7 @@ public static class Scenes
 
 	/// <summary>
 	/// One row of the challenges lists: its Image takes the gained or not gained color, the toggle
-	/// ticks it. It has no "new" label: ChallengeElement.init reads GameMenuManager.instance for one,
-	/// and the Menu shows the list before any ride has made a GameMenuManager.
+	/// ticks it, the "new" label marks a challenge gained in the ride just played.
 	/// </summary>
 	static GameObject BuildBonusElement()
 	{
@@ -49,6 +48,7 @@ public static class Scenes
 		element.description = Build.Label("Description", row.transform);
 		element.LongDescription = Build.Label("LongDescription", row.transform);
 		element.toggle = Build.Ui("Gained", row.transform).AddComponent<Toggle>();
+		element.newLabel = Build.Label("New", row.transform, "NEW").gameObject;
 		element.NotGainedColor = new Color(0.5f, 0.5f, 0.5f);
 		element.GainedColor = Color.white;
 		return row;

@@ -131,7 +131,7 @@ namespace UnityEngine
 			state = rule.state;
 			if (rule.eventMessage == null) return;
 			string message = rule.eventMessage;
-			Engine.Schedule(this, message, rule.eventDelay, delegate
+			Engine.Schedule(this, rule.eventDelay, delegate
 			{
 				if (gameObject.activeInHierarchy) gameObject.SendMessage(message);
 			});

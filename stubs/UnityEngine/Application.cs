@@ -98,12 +98,14 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		internal static string path;
 
-		// Forgets the values held; with a path, reads the values saved there.
+		// Saves to that file from now on; a file already there replaces the values held. No path
+		// (Reset) forgets them.
 		internal static void Open(string file)
 		{
-			values.Clear();
 			path = file;
+			if (file == null) values.Clear();
 			if (file == null || !File.Exists(file)) return;
+			values.Clear();
 			foreach (string line in File.ReadAllLines(file))
 			{
 				string[] f = line.Split('\t');
@@ -215,11 +217,6 @@ namespace UnityEngine
 			get { return content; }
 		}
 
-		public byte[] bytes
-		{
-			get { return Encoding.UTF8.GetBytes(content); }
-		}
-
 		public override string ToString()
 		{
 			return content;
@@ -239,11 +236,6 @@ namespace UnityEngine
 			TextAsset asset = new TextAsset(File.ReadAllText(file));
 			asset.name = Path.GetFileName(path);
 			return asset;
-		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path) as T;
 		}
 	}
 

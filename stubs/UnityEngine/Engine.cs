@@ -16,7 +16,6 @@ namespace UnityEngine
 		class Timer
 		{
 			public Object owner;
-			public string name;
 			public double due;
 			public long order;
 			public Action action;
@@ -428,7 +427,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void SendMessage(GameObject go, string name, object value, bool hasValue)
+		// Calls the method of that name, at any access level, on every script of an active object.
+		internal static void SendMessage(GameObject go, string name)
 		{
 			if (!go.activeInHierarchy) return;
 			bool received = false;
@@ -436,36 +436,24 @@ namespace UnityEngine
 			{
 				MonoBehaviour s = c as MonoBehaviour;
 				if (s == null || s.destroyed) continue;
-				MethodInfo m = null;
-				if (hasValue)
-				{
-					m = FindMethod(s.GetType(), name, 1);
-					if (m != null && value != null && !m.GetParameters()[0].ParameterType.IsInstanceOfType(value)) m = null;
-				}
-				if (m != null)
-				{
-					received = true;
-					CallMethod(s, m, new object[] { value });
-				}
-				else if ((m = FindMethod(s.GetType(), name, 0)) != null)
-				{
-					received = true;
-					CallMethod(s, m, null);
-				}
+				MethodInfo m = FindMethod(s.GetType(), name, 0);
+				if (m == null) continue;
+				received = true;
+				CallMethod(s, m, null);
 			}
 			if (!received) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
 		// Timers: Invoke and animation events, on the scaled clock ---------------------------------
 
-		internal static void Schedule(Object owner, string name, float delay, Action action)
+		internal static void Schedule(Object owner, float delay, Action action)
 		{
-			timers.Add(new Timer { owner = owner, name = name, due = Time.timeD + delay, order = timerOrder++, action = action });
+			timers.Add(new Timer { owner = owner, due = Time.timeD + delay, order = timerOrder++, action = action });
 		}
 
 		internal static void Invoke(MonoBehaviour s, string name, float time)
 		{
-			Schedule(s, name, time, delegate
+			Schedule(s, time, delegate
 			{
 				MethodInfo m = FindMethod(s.GetType(), name, 0);
 				if (m == null)
@@ -473,16 +461,6 @@ namespace UnityEngine
 				else
 					CallMethod(s, m, null);
 			});
-		}
-
-		internal static void CancelInvoke(MonoBehaviour s, string name)
-		{
-			timers.RemoveAll(t => ReferenceEquals(t.owner, s) && t.name == name);
-		}
-
-		internal static bool IsInvoking(MonoBehaviour s, string name)
-		{
-			return timers.Exists(t => ReferenceEquals(t.owner, s) && t.name == name);
 		}
 
 		static void RunTimers()
@@ -581,6 +559,7 @@ namespace UnityEngine
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject;
 			if (src == null && original is Component) src = ((Component)original).gameObject;
+			if (original is Material) return new Material((Material)original);
 			if (src == null) return original.Copy();
 
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();

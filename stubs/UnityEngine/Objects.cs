@@ -26,11 +26,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		public int GetInstanceID()
-		{
-			return instanceId;
-		}
-
 		static bool IsNull(Object o)
 		{
 			return ReferenceEquals(o, null) || o.destroyed;
@@ -255,12 +250,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			Engine.SendMessage(this, methodName, null, false);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			Engine.SendMessage(this, methodName, value, true);
+			Engine.SendMessage(this, methodName);
 		}
 	}
 
@@ -344,11 +334,6 @@ namespace UnityEngine
 		{
 			owner.SendMessage(methodName);
 		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			owner.SendMessage(methodName, value);
-		}
 	}
 
 	public class Behaviour : Component
@@ -382,16 +367,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time)
 		{
 			Engine.Invoke(this, methodName, time);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
 		}
 	}
 

@@ -92,10 +92,6 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity { get; set; }
-		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
-		public float mass { get; set; } = 1f;
 		public RigidbodyConstraints constraints { get; set; }
 
 		// The last explosion force applied, as it was asked for (nothing moves).

@@ -64,12 +64,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])shared.Clone(); }
-			set { shared = (Material[])value.Clone(); }
-		}
-
 		// This renderer's own copy of its material, made the first time it is asked for.
 		public Material material
 		{
@@ -117,11 +111,6 @@ namespace UnityEngine
 			Shader s;
 			if (!shaders.TryGetValue(name, out s)) shaders[name] = s = new Shader(name);
 			return s;
-		}
-
-		public bool isSupported
-		{
-			get { return true; }
 		}
 	}
 
@@ -209,19 +198,10 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public RenderTexture(int width, int height, int depth)
-		{
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	public static class Graphics
 	{
-		public static void Blit(Texture source, RenderTexture dest)
-		{
-		}
-
 		public static void Blit(Texture source, RenderTexture dest, Material mat)
 		{
 		}

@@ -5,12 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World,
-		Self
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		[System.NonSerialized] internal Transform parentTransform;
@@ -27,11 +21,6 @@ namespace UnityEngine
 		{
 			get { return parentTransform; }
 			set { SetParent(value, true); }
-		}
-
-		public Transform root
-		{
-			get { return parentTransform == null ? this : parentTransform.root; }
 		}
 
 		public void SetParent(Transform parent)
@@ -107,12 +96,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return localRot.eulerAngles; }
-			set { localRot = Quaternion.Euler(value); }
-		}
-
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
@@ -141,45 +124,17 @@ namespace UnityEngine
 			return new Vector3(Div(p.x, localScl.x), Div(p.y, localScl.y), Div(p.z, localScl.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
-		}
-
 		public void LookAt(Vector3 worldPosition)
-		{
-			LookAt(worldPosition, Vector3.up);
-		}
-
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
 			Vector3 dir = worldPosition - position;
 			if (dir.sqrMagnitude < 1e-12f) return;
-			rotation = Quaternion.LookRotation(dir, worldUp);
+			rotation = Quaternion.LookRotation(dir, Vector3.up);
 		}
 
+		// Turns about the object's own axes.
 		public void Rotate(Vector3 eulers)
 		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-				localRot = localRot * q;
-			else
-				rotation = q * rotation;
+			localRot = localRot * Quaternion.Euler(eulers);
 		}
 
 		public int childCount
@@ -206,18 +161,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform)
-				if (t == parent) return true;
-			return false;
-		}
-
-		public int GetSiblingIndex()
-		{
-			return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(children).GetEnumerator();
@@ -239,8 +182,6 @@ namespace UnityEngine
 			Vertical
 		}
 
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
@@ -274,8 +215,6 @@ namespace UnityEngine
 			base.CopyPose(from);
 			RectTransform r = from as RectTransform;
 			if (r == null) return;
-			anchorMin = r.anchorMin;
-			anchorMax = r.anchorMax;
 			sizeDelta = r.sizeDelta;
 			pivot = r.pivot;
 		}

@@ -7,16 +7,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : MonoBehaviour
 	{
 		public Color color { get; set; } = Color.white;
-
-		public RectTransform rectTransform
-		{
-			get { return (RectTransform)transform; }
-		}
-
-		public CanvasRenderer canvasRenderer
-		{
-			get { return GetComponent<CanvasRenderer>(); }
-		}
 	}
 
 	public abstract class MaskableGraphic : Graphic
@@ -39,7 +29,6 @@ namespace UnityEngine.UI
 
 	public class Selectable : MonoBehaviour
 	{
-		public bool interactable { get; set; } = true;
 	}
 
 	public class Toggle : Selectable
