@@ -57,17 +57,12 @@ namespace UnityEngine
 			Time.Advance();
 			Input.BeginFrame();
 
-			foreach (MonoBehaviour s in Scripts())
-			{
-				if (!s.started && s.awoken && Runs(s))
-				{
-					s.started = true;
-					Call(s, "Start");
-				}
-			}
+			StartNew();
 			foreach (MonoBehaviour s in Scripts())
 				if (s.started && Runs(s)) Call(s, "Update");
 
+			// A script made during Update starts before its first contact, as on the engine.
+			StartNew();
 			Physics.Contacts(objects);
 
 			foreach (MonoBehaviour s in Scripts())
@@ -88,6 +83,18 @@ namespace UnityEngine
 				Load(name);
 			}
 			Input.EndFrame();
+		}
+
+		static void StartNew()
+		{
+			foreach (MonoBehaviour s in Scripts())
+			{
+				if (!s.started && s.awoken && Runs(s))
+				{
+					s.started = true;
+					Call(s, "Start");
+				}
+			}
 		}
 
 		public static void Run(float seconds)
