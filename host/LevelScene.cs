@@ -65,6 +65,7 @@ public static class LevelScene
 		manager.coinPowerup = Pickup("Coin", manager.coinsCollection, Powerup.PowerupType.Coin);
 		var reach = Make.Obj("Coin", manager.coinPowerup.transform);
 		reach.AddComponent<Coin>();
+		reach.AddComponent<RotatorTrigger>();
 		var reachCollider = reach.AddComponent<SphereCollider>();
 		reachCollider.isTrigger = true;
 		reachCollider.radius = 20;
@@ -247,6 +248,9 @@ public static class LevelScene
 		Make.Label("FuelWarningText", page.WarningFuel.transform, "FUEL RESERVE! PICK UP FUEL CANS TO RIDE ON")
 			.gameObject.AddComponent<TextLamp>();
 		Make.Label("FuelWarningOk", page.WarningFuel.transform, "OK");
+		// The warning stops time; its spinner turns on unscaled time.
+		var spinner = Make.Ui("Spinner", page.WarningFuel.transform);
+		spinner.AddComponent<WaitRotate>().target = (RectTransform)spinner.transform;
 
 		// Pause.
 		var pause = Make.Ui("Pause", canvas.transform, false);

@@ -29,6 +29,8 @@ public static class MenuScene
 		foreach (var powerup in properties.powerups)
 			Model(powerup.name, powerUps);
 
+		// The editor's screenshot tool; it removes itself when the scene wakes.
+		Make.Add<CaptureScreen>("CaptureScreen");
 		var canvas = Make.Ui("Canvas").transform;
 		var popup = BuildRealShopPopup(canvas);
 

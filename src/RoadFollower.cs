@@ -74,7 +74,7 @@ public class RoadFollower {
 
 	public Vector3 GetCurrentDirection(){
 		if(pathDefine.type == PathDefiner.RoadType.Straight){
-			return part.transform.forward;
+			return currentForward;
 		}else if(pathDefine.type == PathDefiner.RoadType.CurveLeft || pathDefine.type == PathDefiner.RoadType.CurveRight){
 			float rotation = -90 * pathDefine.multiplier * currentMeterOverStep / pathDefine.lenght * -currentCurveFactor;
 			Quaternion rot = Quaternion.Euler(0, rotation, 0);
@@ -87,7 +87,7 @@ public class RoadFollower {
 	public Vector3 GetCurrentRightDirection(){
 		if(pathDefine.type == PathDefiner.RoadType.Straight){
 			Quaternion rot = Quaternion.Euler(0, 90f, 0);
-			return rot * part.transform.forward;
+			return rot * currentForward;
 		}else if(pathDefine.type == PathDefiner.RoadType.CurveLeft || pathDefine.type == PathDefiner.RoadType.CurveRight){
 			float rotation = -90 * pathDefine.multiplier * currentMeterOverStep / pathDefine.lenght * -currentCurveFactor;
 			Quaternion rot = Quaternion.Euler(0, rotation + 90f, 0);	
