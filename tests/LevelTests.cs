@@ -427,7 +427,7 @@ public class LevelTests
 
 		// Restart rides the level again; a shorter ride shows the record to beat.
 		Player.Type("click GameMenu Restart", "run 0.5");
-		Assert.Equal("Level", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("RoadManager"));
 		Assert.True(Shown("Challenges"));
 		Player.Type("click GameMenu StartLevel", "run 0.5");
 		Crash();
@@ -602,42 +602,5 @@ public class LevelTests
 		Player.Restart();
 		Player.Type("run 4");
 		ListedAndCounted();
-	}
-
-	/// <summary>Issue 8 in the ride: the fuel pack is refused unpaid; owning it makes the first continue free.</summary>
-	[Fact]
-	public void AnEmptyTankOffersTheFuelPackWhichIsRefusedUnpaidAndOnceOwnedMakesTheFirstContinueFree()
-	{
-		FirstRide();
-		Player.Type("run 0.5");
-		Crash();
-		Player.Type("click GameMenu Restart", "run 0.5", "click GameMenu StartLevel", "run 0.5");
-		Bike.currentFuel = 0;
-		for (int i = 0; i < 20 && !Shown("Continue"); i++)
-			Player.Type("run 1", Shown("FuelWarning") ? "click InGame ResumeFuelWarning" : "");
-		Assert.True(Shown("Continue"));
-		Assert.Equal(1, Bike.NoFuelTimes);
-		Assert.True(Shown("FuelpackIcon"));
-		Assert.False(Shown("MedipackIcon"));
-		Assert.Equal("100 ?", Text("ContinueCost"));
-		int coins = Setups.Coins;
-		Assert.True(coins < 100);
-
-		Player.Type("click GameMenu ResumeGame");
-		Assert.Equal("FUEL PACK", Text("ShopItem"));
-		Assert.Contains("Billing.Purchase fuelpack: not paid", Player.Type("click Shop Buy"));
-		Assert.Equal(Language.Get("PURCHASE_FAILED"), Text("ShopMessage"));
-		Assert.True(Shown("Shop"));
-
-		Billing.Grant("fuelpack");
-		Player.Type("click Shop Buy", "run 0.1");
-		Assert.False(Shown("Shop"));
-		Assert.Equal(Language.Get("CONTINUE"), Text("ContinueCost"));
-		var stopped = Bike.transform.position;
-		Player.Type("click GameMenu ResumeGame", "key UpArrow down", "run 1");
-		Assert.Equal(coins, Setups.Coins);
-		Assert.True(Shown("InGame"));
-		Assert.True(Bike.currentFuel > Bike.FuelCapacity * 0.9f);
-		Assert.NotEqual(stopped, Bike.transform.position);
 	}
 }

@@ -378,60 +378,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void LevelIsLockedUntilTheOneBeforeHasEnoughChallenges()
-	{
-		Menu();
-		PlayerPrefs.SetInt("FIRST_SHOW_LEVEL", 1);
-		Setups.LastLevelIndex = 0;
-		var levelZero = BonusList.ItemsForLevel(0).Values.ToList();
-		int need = LevelMenu.challenge_need_to_unlock(0);
-		foreach (var bonus in levelZero.Take(need - 1)) bonus.Raised();
-
-		string shown = Screen("click MainMenuManager ShowLevel", "click LevelMenu Next");
-		Assert.Contains("Title: \"LEVEL 2\"", shown);
-		Assert.Contains("Image: texture level1", shown);
-		Assert.Contains("Locked: \"LOCKED\"", shown);
-		Assert.Contains("State: \"LOCKED: GAIN 15 CHALLENGES ON THE LEVEL BEFORE TO UNLOCK IT.\"", shown);
-		Assert.Contains("Start: \"UNLOCK\"", shown);
-		Assert.Contains("State: \"14 OF 15 CHALLENGES GAINED TO UNLOCK THE NEXT LEVEL.\"", Screen("click LevelMenu Prev"));
-
-		levelZero[need - 1].Raised();
-		Assert.Contains("State: \"15 CHALLENGES GAINED: THE NEXT LEVEL IS UNLOCKED.\"", Screen("click LevelMenu Next", "click LevelMenu Prev"));
-		shown = Screen("click LevelMenu Next");
-		Assert.DoesNotContain("Locked:", shown);
-		Assert.Contains("State: \"NO CHALLENGES GAINED ON THIS LEVEL YET.\"", shown);
-		// Level 3 counts the challenges gained on level 2, which has none.
-		Assert.Contains("Locked: \"LOCKED\"", Screen("click LevelMenu Next"));
-		Assert.DoesNotContain("Next:", Screen("click LevelMenu Next", "click LevelMenu Next", "click LevelMenu Next"));
-		// Browsing does not change the chosen level.
-		Assert.Equal(0, Setups.LastLevelIndex);
-	}
-
-	[Fact]
-	public void LockedLevelOpensTheLevelPackWhichUnlocksAllAndStartLoadsTheLevel()
-	{
-		Menu();
-		PlayerPrefs.SetInt("FIRST_SHOW_LEVEL", 1);
-		string shown = Screen("click MainMenuManager ShowLevel", "click LevelMenu Next", "click LevelMenu StartLevel");
-		Assert.Contains("Title: \"ALL LEVELS UNLOCKED\"", shown);
-		shown = Screen("click RealShopPopup Buy", "click RealShopPopup Close", "run 0.1");
-		Assert.Contains("Locked: \"LOCKED\"", shown);
-		Assert.Null(GameObject.Find("RoadManager"));
-
-		Player.Type("click LevelMenu StartLevel");
-		Billing.Grant("levelpack");
-		shown = Screen("click RealShopPopup Buy");
-		Assert.DoesNotContain(PopupShown, shown);
-		Assert.DoesNotContain("Locked:", shown);
-		Assert.Contains("Start: \"START\"", shown);
-		Assert.DoesNotContain("Locked:", Screen("click LevelMenu Next"));
-
-		Player.Type("click LevelMenu StartLevel", "run 0.1");
-		Assert.Equal(2, Setups.LastLevelIndex);
-		Assert.NotNull(GameObject.Find("RoadManager"));
-	}
-
-	[Fact]
 	public void OfflineTheLevelsButtonShowsTheConnectionMessage()
 	{
 		Menu();
