@@ -352,7 +352,7 @@ public class GameMenuManager : MonoBehaviour {
 		}
 		SubmitScore(meterRaised, Setups.Coins, currentCoins);
 		CheckArchivementsAtEnd();
-        Setups.Coins = coinBeforeStartThisGame + currentCoins;
+		Setups.Coins = coinBeforeStartThisGame + currentCoins;
 		CheckQuestsAtEnd(meterRaised);
 		SetView(2);
 		EndMenu.GetComponent<AchvimentListGained> ().PanelUpdate ();
