@@ -31,6 +31,8 @@ public static class Program
 			else if (args[i] == "--seed") UnityEngine.Random.InitState(int.Parse(args[i + 1]));
 			else if (args[i] == "--link") Facebook.Unity.FB.HostAppLink = args[i + 1];
 		}
+		GooglePlayConnection.HostStart();
+		GooglePlayManager.HostStart(BonusList.Items.Values.Select(b => b.achievementID));
 		Scenes.RegisterAll();
 		Engine.LoadScene("Intro");
 	}

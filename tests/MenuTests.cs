@@ -392,10 +392,22 @@ public class MenuTests
 	[Fact]
 	public void OnlineButtonsReachTheServicesAndRateUsLogsItsOutcome()
 	{
-		Menu();
+		// Offline the service is not reached; the challenge of the 0 m ride reaches it at the next start.
+		Player.Start();
+		string offline = Player.Type("net off", "run 4", "click MainMenuManager StartGame", "run 1",
+			"click GameMenu HelpContinue", "click GameMenu StartLevel", "key UpArrow down", "run 10");
+		Assert.Contains("GooglePlayConnection.Connect", offline);
+		Assert.Contains("BONUS RAISED:BONUSACCURATE", offline);
+		foreach (string unseen in new[] { "Connected!", "SubmitScoreById", "UnlockAchievementById" })
+			Assert.DoesNotContain(unseen, offline);
+		Player.Restart();
+		Assert.Contains("achievement update\nGooglePlayManager.UnlockAchievementById <ACHIEVEMENT_ID_ACCURATE>", Player.Type("run 3.1"));
+
 		Player.Type("click MainMenuManager Online");
 		Assert.Contains("GooglePlayManager.ShowLeaderBoardsUI", Player.Type("click MainMenuManager ShowLeaderboard"));
-		Assert.Contains("GooglePlayManager.ShowAchievementsUI", Player.Type("click MainMenuManager ShowAchivement"));
+		string achievements = Player.Type("click MainMenuManager ShowAchivement");
+		Assert.Contains("<ACHIEVEMENT_ID_ACCURATE> STATE_UNLOCKED", achievements);
+		Assert.Contains("<ACHIEVEMENT_ID_GAMES> STATE_REVEALED", achievements);
 		Assert.Contains("GooglePlayManager.LoadAchievements", Player.Type("click MainMenuManager ShowAllQuest"));
 		Assert.Contains("FB.Mobile.AppInvite", Player.Type("click MainMenuManager AppInvite"));
 

@@ -1,5 +1,8 @@
 // Stands in for the Android plug-in's Google Play games module (GooglePlayConnection, GooglePlayManager
-// and their results): Connect succeeds at once, achievements and leaderboard scores are kept in memory.
+// and their results): Connect succeeds at once while the network is reachable and fails without it;
+// the service holds the game's achievements, which the host hands it at start (each distinct
+// achievementID of BonusList.Items), revealed until unlocked; achievements and leaderboard scores are
+// kept in memory.
 using System;
 using System.Collections.Generic;
 using SA.Common.Pattern;
@@ -69,13 +72,24 @@ public class GooglePlayConnection : Singleton<GooglePlayConnection>
 
 	public static GPConnectionState State { get; private set; }
 
+	// The host's start, as a new run of the app: not connected, and no handler registered yet.
+	public static void HostStart()
+	{
+		State = GPConnectionState.STATE_DISCONNECTED;
+		ActionConnectionResultReceived = null;
+	}
+
 	public void Connect()
 	{
 		Debug.Log("GooglePlayConnection.Connect");
-		State = GPConnectionState.STATE_CONNECTED;
-		GooglePlayManager.Instance.player = new GooglePlayerTemplate();
+		bool reachable = Application.internetReachability != NetworkReachability.NotReachable;
+		if (reachable)
+		{
+			State = GPConnectionState.STATE_CONNECTED;
+			GooglePlayManager.Instance.player = new GooglePlayerTemplate();
+		}
 		if (ActionConnectionResultReceived != null)
-			ActionConnectionResultReceived(new GooglePlayConnectionResult(true));
+			ActionConnectionResultReceived(new GooglePlayConnectionResult(reachable));
 	}
 }
 
@@ -88,8 +102,19 @@ public class GooglePlayManager : Singleton<GooglePlayManager>
 
 	public GooglePlayerTemplate player { get; internal set; }
 
-	// The achievements known so far: those unlocked, in the order they were first unlocked.
+	// The game's achievements that the host handed in, then any other id unlocked.
 	public List<GPAchievement> Achievements { get; private set; } = new List<GPAchievement>();
+
+	// The host's start: no handler registered yet; the service holds each achievement id it is
+	// handed, revealed, and keeps as they are those it already holds.
+	public static void HostStart(IEnumerable<string> achievementIds)
+	{
+		ActionAchievementsLoaded = null;
+		ActionAchievementUpdated = null;
+		foreach (string id in achievementIds)
+			if (Instance.Achievements.Find(a => a.Id == id) == null)
+				Instance.Achievements.Add(new GPAchievement(id, GPAchievementState.STATE_REVEALED));
+	}
 
 	public void LoadAchievements()
 	{
