@@ -21,15 +21,17 @@ public static class Program
 		while ((line = Console.ReadLine()) != null && Execute(line)) { }
 	}
 
-	/// <summary>Options: --prefs FILE, --seed N, --link URL.</summary>
+	/// <summary>Options: --prefs FILE, --seed N, --link URL, --deferred-link URL.</summary>
 	public static void Start(string[] args)
 	{
 		Engine.Reset();
+		Facebook.Unity.FB.HostAppLink = Facebook.Unity.FB.HostDeferredAppLink = "";
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
 			if (args[i] == "--prefs") Engine.PrefsPath = args[i + 1];
 			else if (args[i] == "--seed") UnityEngine.Random.InitState(int.Parse(args[i + 1]));
 			else if (args[i] == "--link") Facebook.Unity.FB.HostAppLink = args[i + 1];
+			else if (args[i] == "--deferred-link") Facebook.Unity.FB.HostDeferredAppLink = args[i + 1];
 		}
 		GooglePlayConnection.HostStart();
 		GooglePlayManager.HostStart(BonusList.Items.Values.Select(b => b.achievementID));

@@ -29,11 +29,12 @@ public class HostTests
 	[Fact]
 	public void AppLinkLogsTheFacebookEventWithBothParameters()
 	{
-		string log = Player.Start("--link", "https://example.org/app?a=1&b=2");
+		string log = Player.Start("--link", "https://example.org/app?a=1&b=2", "--deferred-link", "https://example.org/install?c=3&d=4");
 
 		string line = log.Split('\n').Single(l => l.Contains("fb_mobile_deeplinking_activate"));
 		Assert.Contains("=a=1", line);
 		Assert.Contains("=b=2", line);
+		Assert.Contains("fb_mobile_deeplinking_install 1 {motocity_promo_item1=c=3, motocity_promo_item2=d=4}", log);
 	}
 
 	[Fact]

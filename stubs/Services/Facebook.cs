@@ -1,6 +1,6 @@
 // Stands in for the Facebook SDK (Facebook.Unity): Init calls back initialized, the app link is the one
-// the host was started with (FB.HostAppLink, from --link), the deferred link is empty, invites and app
-// events are logged.
+// the host was started with (FB.HostAppLink, from --link), the deferred link the one from
+// --deferred-link (FB.HostDeferredAppLink, empty without it), invites and app events are logged.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +28,9 @@ namespace Facebook.Unity
 	{
 		// The link the app was opened with; the host sets it from its --link option.
 		public static string HostAppLink = "";
+
+		// The link that led to the install; the host sets it from its --deferred-link option.
+		public static string HostDeferredAppLink = "";
 
 		public static bool IsInitialized { get; private set; }
 
@@ -58,8 +61,8 @@ namespace Facebook.Unity
 		{
 			public static void FetchDeferredAppLinkData(Action<IAppLinkResult> callback)
 			{
-				Debug.Log("FB.Mobile.FetchDeferredAppLinkData");
-				callback(new AppLinkResult(""));
+				Debug.Log("FB.Mobile.FetchDeferredAppLinkData " + HostDeferredAppLink);
+				callback(new AppLinkResult(HostDeferredAppLink));
 			}
 
 			public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl, Action<IAppInviteResult> callback)
