@@ -429,9 +429,7 @@ public class BikerController : MonoBehaviour {
 				}
 
 				if (skid > 0.0f) {
-					// skid is clamped to 0..1, so any skidTime above 1 second is cut to at most 1
-					// second after the first frame.
-					skid = Mathf.Clamp01(skid - Time.deltaTime);
+					skid = Mathf.Max(skid - Time.deltaTime, 0);
 					brakeFactor = brakeSkidForce;
 					currentVelocity = Mathf.Lerp(currentVelocity, 0, Time.deltaTime * (NitroAccelleration * brakeFactor));
 				} else {

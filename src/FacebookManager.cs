@@ -42,7 +42,7 @@ public class FacebookManager : MonoBehaviour {
 
 			System.Uri uri = new System.Uri (result.Url);
 			// Splitting on ? and & leaves the address first, so ".../x?a=1&b=2" gives keys[1]
-			// "a=1" and keys[2] "b=2".
+			// "a=1" and keys[2] "b=2"; a parameter the link lacks is left out of the event.
 			string[] keys = uri.AbsoluteUri.Split (new char[] { '?', '&' });
 			Dictionary<string, object> parameters = new Dictionary<string, object> ();
 
@@ -50,8 +50,8 @@ public class FacebookManager : MonoBehaviour {
 				Debug.Log (key);
 			}
 
-			parameters ["motocity_promo_item1"] = keys [1];
-			parameters ["motocity_promo_item2"] = keys [2];
+			if (keys.Length > 1) parameters ["motocity_promo_item1"] = keys [1];
+			if (keys.Length > 2) parameters ["motocity_promo_item2"] = keys [2];
 			FB.LogAppEvent ("fb_mobile_deeplinking_activate", 1,parameters);
 
 		} else {
@@ -72,8 +72,8 @@ public class FacebookManager : MonoBehaviour {
 				Debug.Log (key);
 			}
 
-			parameters ["motocity_promo_item1"] = keys [1];
-			parameters ["motocity_promo_item2"] = keys [2];
+			if (keys.Length > 1) parameters ["motocity_promo_item1"] = keys [1];
+			if (keys.Length > 2) parameters ["motocity_promo_item2"] = keys [2];
 			// Same parsing as GetAppLinkCallback, logged as an install event for a link that came
 			// before installation.
 			FB.LogAppEvent ("fb_mobile_deeplinking_install", 1,parameters);

@@ -315,7 +315,8 @@ public class GameMenuManager : MonoBehaviour {
         }
         Setups.Coins = coinBeforeStartThisGame + currentCoins;
         PlayerPrefs.Save();
-        currentMeter = 0;
+        // One short of even a 0 m target, so Update runs the count and fires the end effects.
+        currentMeter = -1;
         // The results counter starts at 5000 m/s and doubles every second in Update.
         incrementBase = 5000;
         nextIncrement = 1;

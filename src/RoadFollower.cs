@@ -59,14 +59,16 @@ public class RoadFollower {
 	}
 
 	public Quaternion GetCurrentRotation(){
+		// Relative to the part: the heading where the current entry starts, then the turn within it.
+		Quaternion entryRotation = Quaternion.Inverse(part.transform.rotation) * Quaternion.LookRotation(currentForward);
 		if(pathDefine.type == PathDefiner.RoadType.Straight){
-			return Quaternion.identity;
+			return entryRotation;
 		}else if(pathDefine.type == PathDefiner.RoadType.CurveLeft || pathDefine.type == PathDefiner.RoadType.CurveRight){
 			// Yaw grows linearly with progress, reaching -90*multiplier degrees at the end of the
 			// entry. With multiplier 1, lenght 10 and 5 meters in on a right curve, that is 45
 			// degrees.
 			float rotation = -90f * ((float)pathDefine.multiplier) * currentMeterOverStep / pathDefine.lenght * -currentCurveFactor;
-			return Quaternion.Euler(0, rotation, 0);
+			return entryRotation * Quaternion.Euler(0, rotation, 0);
 		}else{
 			throw new UnityException("NOT IMPLEMENTED!");
 		}
@@ -152,10 +154,9 @@ public class RoadFollower {
 		currentMeter += deltaMeter;
 		currentMeterOverStep += deltaMeter;
 
-		// At most one entry boundary is crossed per call, so a single step must not be longer than
-		// the next entry. On the last entry the meter count keeps growing and the point is
-		// extrapolated.
-		if(currentMeterOverStep > pathDefine.lenght && currentPathDefine < part.path.Length - 1){
+		// Every entry boundary the step passes is crossed. On the last entry the meter count keeps
+		// growing and the point is extrapolated.
+		while(currentMeterOverStep > pathDefine.lenght && currentPathDefine < part.path.Length - 1){
 			currentMeterOverStep -= pathDefine.lenght;
 
 			if(pathDefine.type == PathDefiner.RoadType.Straight){

@@ -192,8 +192,7 @@ public class RoadManager : MonoBehaviour {
 
 		RoadPartDestructor fuelDestr = fuelP.GetComponent<RoadPartDestructor>();
 		fuelDestr.currentRoadPart = currentRoadPart;
-		// The pickup's progress is read from the coin follower, not from its own follower.
-		fuelDestr.CurrentPosition = coinFollower.CurrentPosition;
+		fuelDestr.CurrentPosition = fuelFollower.CurrentPosition;
 
 		RoadFollower powerUpFollower = new RoadFollower(currentRoadPart);
 		int choice5 = UnityEngine.Random.Range(0, powerupCollection.childCount);
@@ -206,7 +205,7 @@ public class RoadManager : MonoBehaviour {
 
 		RoadPartDestructor p2destr = powerup.GetComponent<RoadPartDestructor>();
 		p2destr.currentRoadPart = currentRoadPart;
-		p2destr.CurrentPosition = coinFollower.CurrentPosition;
+		p2destr.CurrentPosition = powerUpFollower.CurrentPosition;
 
 
 		//Mezzi stradali

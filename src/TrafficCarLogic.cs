@@ -122,7 +122,7 @@ public class TrafficCarLogic :  RoadPartDestructor
 
 		}
 
-		float targetSpeed = sessionSpeed * RoadManager.trafficSpeedMultiplier; 
+		float targetSpeed = sessionSpeed; 
 
 		if(braked || BrakeFor>0)
 		{

@@ -35,6 +35,11 @@ public class HostTests
 		Assert.Contains("=a=1", line);
 		Assert.Contains("=b=2", line);
 		Assert.Contains("fb_mobile_deeplinking_install 1 {motocity_promo_item1=c=3, motocity_promo_item2=d=4}", log);
+
+		// A link with fewer parameters logs those it has.
+		log = Player.Start("--link", "https://example.org/app?a=1", "--deferred-link", "https://example.org/install");
+		Assert.Contains("fb_mobile_deeplinking_activate 1 {motocity_promo_item1=a=1}", log);
+		Assert.Contains("fb_mobile_deeplinking_install 1 {}", log);
 	}
 
 	[Fact]

@@ -287,6 +287,13 @@ public class LevelTests
 		Assert.Equal(0, Bike.CrashTimes);
 		// The coins the shield throws out start before they meet the bike.
 		Assert.DoesNotContain("Exception", Player.Type("run 3"));
+
+		// Skidding under the shield sweeps a car; the 50th sweep of all rides raises its challenge.
+		Game.TotaleSweepPrec = 49;
+		Drop(Powerup.PowerupType.Shield, Vector3.zero);
+		Player.Type("run 0.5", "key RightShift down", "run 3", "key RightShift up", "key UpArrow up", "key Space down", "run 0.3");
+		CarOnBike();
+		Assert.Contains("BONUS RAISED:BONUSGRANDSWEEPER50", Frames(2));
 	}
 
 	[Fact]
@@ -324,6 +331,8 @@ public class LevelTests
 		Player.Type("run 1.4");
 		Assert.InRange(fast.currentSpeed, 0, System.Math.Min(cruising / 2, 2 * slow.currentSpeed));
 		Assert.True(fast.CurrentPosition < slow.CurrentPosition || fast.positionX != 0);
+		// The slow car, with the road free ahead, keeps its own speed at the level's multiplier.
+		Assert.InRange(slow.currentSpeed, 9 * RoadManager.trafficSpeedMultiplier, 11 * RoadManager.trafficSpeedMultiplier);
 	}
 
 	[Fact]
@@ -370,7 +379,8 @@ public class LevelTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotEqual(still, Bike.transform.position);
 
-		Player.Type("run 0.5");
+		// The traffic drove on while the bike lay still; the next road part brings more.
+		Player.Type("run 3");
 		CarOnBike();
 		Player.Type("run 3.2");
 		Assert.Equal(2, Bike.CrashTimes);
@@ -436,11 +446,14 @@ public class LevelTests
 		Player.Type("click GameMenu Menu", "run 0.5");
 		Assert.True(Shown("HomeView"));
 
-		// The third results show the garage button, which opens the garage.
-		Player.Type("click MainMenuManager ShowLevel", "run 0.5", "click LevelMenu StartLevel", "run 0.5",
+		// The third results, of a ride offline that counts no meters, still show the coins, and the
+		// garage button, which opens the garage.
+		Player.Type("click MainMenuManager ShowLevel", "run 0.5", "click LevelMenu StartLevel", "run 0.5", "net off",
 			"click GameMenu StartLevel", "run 0.5");
 		Crash();
-		Player.Type("click GameMenu NoContinue");
+		Player.Type("click GameMenu NoContinue", "run 2.2", "net on");
+		Assert.Equal("0 M", Text("ResultMeters"));
+		Assert.True(Shown("CoinsPanel"));
 		Assert.True(Shown("GarageButton"));
 		Player.Type("click GameMenu MenuShop", "run 0.5");
 		Assert.True(Shown("ShopView"));

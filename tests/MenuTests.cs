@@ -112,6 +112,7 @@ public class MenuTests
 		string shown = Screen("click MainMenuManager Shop", "click MainMenuManager ShopMotorBike", "run 5");
 		Assert.Contains("Title: \"BIKE 1\"", shown);
 		Assert.Contains("SpeedBar: width 20", shown);
+		Assert.Contains("BrakeBar: width 20", shown);
 		Assert.DoesNotContain("Prev:", shown);
 		for (int i = 0; i < 9; i++) Player.Type("click ShopBikeMenu Next");
 		shown = Screen("run 5");
@@ -395,7 +396,7 @@ public class MenuTests
 		// Offline the service is not reached; the challenge of the 0 m ride reaches it at the next start.
 		Player.Start();
 		string offline = Player.Type("net off", "run 4", "click MainMenuManager StartGame", "run 1",
-			"click GameMenu HelpContinue", "click GameMenu StartLevel", "key UpArrow down", "run 10");
+			"click GameMenu HelpContinue", "click GameMenu StartLevel", "key UpArrow down", "run 20");
 		Assert.Contains("GooglePlayConnection.Connect", offline);
 		Assert.Contains("BONUS RAISED:BONUSACCURATE", offline);
 		foreach (string unseen in new[] { "Connected!", "SubmitScoreById", "UnlockAchievementById" })

@@ -194,8 +194,13 @@ public class RuleTests : IDisposable
 			Vector3 point = follower.GetNextPointForStep(4);
 			meter += 4;
 			Near(Along(part, meter), point, "point at " + meter + " m");
+			// Items and cars placed here are turned, under the part, to the road's heading.
+			Near(HeadingAt(part, meter), part.transform.rotation * follower.GetCurrentRotation() * Vector3.forward, "heading at " + meter + " m");
 			rights.Add(Tuple.Create(meter, follower.GetCurrentRightDirection()));
 		}
+
+		// One step from the start over three entries, as a pickup is placed.
+		Near(Along(part, 150), new RoadFollower(part).GetNextPointForStep(150), "a step of 150 m");
 
 		// Jumps forward over whole entries, then back, then steps on from there.
 		foreach (float at in new[] { 150f, 200f, 20f, 94f })
