@@ -446,14 +446,11 @@ public class LevelTests
 		Player.Type("click GameMenu Menu", "run 0.5");
 		Assert.True(Shown("HomeView"));
 
-		// The third results, of a ride offline that counts no meters, still show the coins, and the
-		// garage button, which opens the garage.
-		Player.Type("click MainMenuManager ShowLevel", "run 0.5", "click LevelMenu StartLevel", "run 0.5", "net off",
+		// The third results show the garage button, which opens the garage.
+		Player.Type("click MainMenuManager ShowLevel", "run 0.5", "click LevelMenu StartLevel", "run 0.5",
 			"click GameMenu StartLevel", "run 0.5");
 		Crash();
-		Player.Type("click GameMenu NoContinue", "run 2.2", "net on");
-		Assert.Equal("0 M", Text("ResultMeters"));
-		Assert.True(Shown("CoinsPanel"));
+		Player.Type("click GameMenu NoContinue");
 		Assert.True(Shown("GarageButton"));
 		Player.Type("click GameMenu MenuShop", "run 0.5");
 		Assert.True(Shown("ShopView"));

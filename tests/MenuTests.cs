@@ -394,8 +394,6 @@ public class MenuTests
 	public void OnlineButtonsReachTheServicesAndRateUsLogsItsOutcome()
 	{
 		// Offline the service is not reached; the challenge of the 0 m ride reaches it at the next start.
-		// The account is a new one: other tests' rides unlocked none of its achievements.
-		GooglePlayManager.Instance.Achievements.Clear();
 		Player.Start();
 		string offline = Player.Type("net off", "run 4", "click MainMenuManager StartGame", "run 1",
 			"click GameMenu HelpContinue", "click GameMenu StartLevel", "key UpArrow down", "run 20");

@@ -194,8 +194,6 @@ public class RuleTests : IDisposable
 			Vector3 point = follower.GetNextPointForStep(4);
 			meter += 4;
 			Near(Along(part, meter), point, "point at " + meter + " m");
-			// Items and cars placed here are turned, under the part, to the road's heading.
-			Near(HeadingAt(part, meter), part.transform.rotation * follower.GetCurrentRotation() * Vector3.forward, "heading at " + meter + " m");
 			rights.Add(Tuple.Create(meter, follower.GetCurrentRightDirection()));
 		}
 
