@@ -20,7 +20,7 @@ public class GameMenuManager : MonoBehaviour {
     string recordString = "";
 	
     /// <summary>
-    /// View IDs passed to SetView; some calls use the raw numbers 0, 1, 2 and 5.
+    /// View IDs passed to SetView.
     /// </summary>
     private const int INGAME = 0;
 	private const int PAUSE = 1;
@@ -188,14 +188,14 @@ public class GameMenuManager : MonoBehaviour {
 		BestGamePerfectPrec=targetMeter;   
 
         // Only the first game over ever goes straight to the results; every later one offers the
-        // continue screen (view 5).
+        // continue screen.
         if (NMPrefs.FirstTime("SHOW_CONTINUE"))
         {
             GameEndMenu(meterRaised);
         }
         else
         {
-            SetView(5);
+            SetView(CONTINUE);
         }
 	}
     
@@ -355,7 +355,7 @@ public class GameMenuManager : MonoBehaviour {
 		CheckArchivementsAtEnd();
 		Setups.Coins = coinBeforeStartThisGame + currentCoins;
 		CheckQuestsAtEnd(meterRaised);
-		SetView(2);
+		SetView(END);
 		EndMenu.GetComponent<AchvimentListGained> ().PanelUpdate ();
 	}
 
@@ -377,8 +377,7 @@ public class GameMenuManager : MonoBehaviour {
 		// value other than 0.
 		if (GameTotal >= 200)
 		{
-			int BONUNSGAMES  = PlayerPrefs.GetInt ("BONUSGAMES",0);
-			if (BONUNSGAMES == 0) 
+			if (PlayerPrefs.GetInt ("BONUSGAMES",0) == 0) 
 			{
 				BonusList.RaiseBonus("BONUSGAMES");
 			}
@@ -391,8 +390,7 @@ public class GameMenuManager : MonoBehaviour {
         targetMeter = (int)(meterRaised);
 
         // Exact multiples of 1000 m, zero included, raise the accurate bonus.
-        int g = targetMeter%1000;
-        if (g == 0)
+        if (targetMeter%1000 == 0)
             BonusList.RaiseBonus("BONUSACCURATE");
         
 
@@ -402,18 +400,17 @@ public class GameMenuManager : MonoBehaviour {
         int RecordTotal  = StatMenu.LastRecordTotal;
         RecordTotal += targetMeter;
         StatMenu.LastRecordTotal = RecordTotal;
-        int bestPerfectGame = StatMenu.BestPerfectGame;
 
         if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED)
         {
-                GooglePlayManager.Instance.SubmitScoreById("LEADERBOARD_ID_PLACEHOLDER_1", (long)targetMeter);
-                GooglePlayManager.Instance.SubmitScoreById("LEADERBOARD_ID_PLACEHOLDER_2", (long)RecordTotalNoLevel);
+                GooglePlayManager.Instance.SubmitScoreById("LEADERBOARD_ID_PLACEHOLDER_1", targetMeter);
+                GooglePlayManager.Instance.SubmitScoreById("LEADERBOARD_ID_PLACEHOLDER_2", RecordTotalNoLevel);
         }
     }
 
 	public void EndPause()
 	{
-		SetView(0);
+		SetView(INGAME);
 	}
 
 	public void Menu()
@@ -483,7 +480,7 @@ public class GameMenuManager : MonoBehaviour {
 
 	public void StartLevel()
 	{
-		SetView(0);
+		SetView(INGAME);
 	}
 
     public void ShowHelpFirst()
@@ -506,7 +503,7 @@ public class GameMenuManager : MonoBehaviour {
 	public void Pause()
 	{
 		RenderSoundMode();
-		SetView(1);
+		SetView(PAUSE);
 	}
 
 	private void RenderSoundMode()
