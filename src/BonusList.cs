@@ -4,9 +4,7 @@ using System.Linq;
 public class BonusList
 {
 	/// <summary>
-	/// Group numbers are plain ints. Several entries below pass the literals 0, 1, 2, 4, 6 and 9 in
-	/// the group position of the constructor instead of these names, so renumbering a constant will
-	/// not move those entries.
+	/// Group numbers are plain ints, passed by these names in the group position of each entry.
 	/// </summary>
 	public const int GROUP_METER = 0;
 	public const int GROUP_FULLTHROTTLE = 1;
@@ -176,23 +174,23 @@ public class BonusList
 		// the static constructor fail, and BonusList would then be unusable for the rest of the
 		// run. Every code constant must therefore be added at most once.
 		Items = new Dictionary<string, Bonus>();
-		Items.Add(METER_1, new Bonus(1, GROUP_METER_TOTAL, 0, METER_1, Language.Get("RAISE_1_M_SHORT"), Language.Get("RAISE_1_M_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 1 ));
-		Items.Add(METER_1000, new Bonus(1, GROUP_METER_TOTAL, 0, METER_1000, Language.Get("RAISE_1_KM_SHORT"), Language.Get("RAISE_1_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 1));
-		Items.Add(METER_2000, new Bonus(8, 50, 0, METER_2000, Language.Get("RAISE_2_KM_SHORT"), Language.Get("RAISE_2_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 1));
-		Items.Add(METER_5000, new Bonus(14, 100, 0, METER_5000, Language.Get("RAISE_5_KM_SHORT"), Language.Get("RAISE_5_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 3));
-		Items.Add(FULLTHROTTLE_5, new Bonus(2, GROUP_METER_TOTAL, 1, FULLTHROTTLE_5, Language.Get("FULL_THROTTLE_FOR_5_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_5_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
-		Items.Add(FULLTHROTTLE_10, new Bonus(9, GROUP_SPEED, 1, FULLTHROTTLE_10, Language.Get("FULL_THROTTLE_FOR_10_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_10_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
-		Items.Add(FULLTHROTTLE_15, new Bonus(15, 20, 1, FULLTHROTTLE_15, Language.Get("FULL_THROTTLE_FOR_15_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_15_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
-		Items.Add(FULLTHROTTLE_20, new Bonus(20, 25, 1, FULLTHROTTLE_20, Language.Get("FULL_THROTTLE_FOR_20_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_20_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
-		Items.Add(FULLTHROTTLE_25, new Bonus(25, 40, 1, FULLTHROTTLE_25, Language.Get("FULL_THROTTLE_FOR_25_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_25_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
-		Items.Add(FULLTHROTTLE_30, new Bonus(29, 75, 1, FULLTHROTTLE_30, Language.Get("FULL_THROTTLE_FOR_30_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_30_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
-		Items.Add(CLOSE_CALL, new Bonus(3, 5, 2, CLOSE_CALL, Language.Get("CLOSE_CALL_SHORT"), Language.Get("CLOSE_CALL_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx2, new Bonus(10, GROUP_METER_TOTAL, 2, CLOSE_CALLx2, Language.Get("CLOSE_CALLX2_SHORT"), Language.Get("CLOSE_CALLX2_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx3, new Bonus(16, 20, 2, CLOSE_CALLx3, Language.Get("CLOSE_CALLX3_SHORT"), Language.Get("CLOSE_CALLX3_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx4, new Bonus(21, 30, 2, CLOSE_CALLx4, Language.Get("CLOSE_CALLX4_SHORT"), Language.Get("CLOSE_CALLX4_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx5, new Bonus(26, 50, 2, CLOSE_CALLx5, Language.Get("CLOSE_CALLX5_SHORT"), Language.Get("CLOSE_CALLX5_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx6, new Bonus(30, 100, 2, CLOSE_CALLx6, Language.Get("CLOSE_CALLX6_SHORT"), Language.Get("CLOSE_CALLX6_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(SKID, new Bonus(5, GROUP_SPEED, 3, SKID, Language.Get("HARD_BRAKE_SHORT"), Language.Get("HARD_BRAKE_DESCRIPTION"), "<ACHIEVEMENT_ID_SKID>", false, true, 1));
+		Items.Add(METER_1, new Bonus(1, 10, GROUP_METER, METER_1, Language.Get("RAISE_1_M_SHORT"), Language.Get("RAISE_1_M_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 1 ));
+		Items.Add(METER_1000, new Bonus(1, 10, GROUP_METER, METER_1000, Language.Get("RAISE_1_KM_SHORT"), Language.Get("RAISE_1_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 1));
+		Items.Add(METER_2000, new Bonus(8, 50, GROUP_METER, METER_2000, Language.Get("RAISE_2_KM_SHORT"), Language.Get("RAISE_2_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 1));
+		Items.Add(METER_5000, new Bonus(14, 100, GROUP_METER, METER_5000, Language.Get("RAISE_5_KM_SHORT"), Language.Get("RAISE_5_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 3));
+		Items.Add(FULLTHROTTLE_5, new Bonus(2, 10, GROUP_FULLTHROTTLE, FULLTHROTTLE_5, Language.Get("FULL_THROTTLE_FOR_5_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_5_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
+		Items.Add(FULLTHROTTLE_10, new Bonus(9, 15, GROUP_FULLTHROTTLE, FULLTHROTTLE_10, Language.Get("FULL_THROTTLE_FOR_10_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_10_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
+		Items.Add(FULLTHROTTLE_15, new Bonus(15, 20, GROUP_FULLTHROTTLE, FULLTHROTTLE_15, Language.Get("FULL_THROTTLE_FOR_15_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_15_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
+		Items.Add(FULLTHROTTLE_20, new Bonus(20, 25, GROUP_FULLTHROTTLE, FULLTHROTTLE_20, Language.Get("FULL_THROTTLE_FOR_20_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_20_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
+		Items.Add(FULLTHROTTLE_25, new Bonus(25, 40, GROUP_FULLTHROTTLE, FULLTHROTTLE_25, Language.Get("FULL_THROTTLE_FOR_25_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_25_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
+		Items.Add(FULLTHROTTLE_30, new Bonus(29, 75, GROUP_FULLTHROTTLE, FULLTHROTTLE_30, Language.Get("FULL_THROTTLE_FOR_30_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_30_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 5));
+		Items.Add(CLOSE_CALL, new Bonus(3, 5, GROUP_CLOSECALL, CLOSE_CALL, Language.Get("CLOSE_CALL_SHORT"), Language.Get("CLOSE_CALL_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(CLOSE_CALLx2, new Bonus(10, 10, GROUP_CLOSECALL, CLOSE_CALLx2, Language.Get("CLOSE_CALLX2_SHORT"), Language.Get("CLOSE_CALLX2_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(CLOSE_CALLx3, new Bonus(16, 20, GROUP_CLOSECALL, CLOSE_CALLx3, Language.Get("CLOSE_CALLX3_SHORT"), Language.Get("CLOSE_CALLX3_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(CLOSE_CALLx4, new Bonus(21, 30, GROUP_CLOSECALL, CLOSE_CALLx4, Language.Get("CLOSE_CALLX4_SHORT"), Language.Get("CLOSE_CALLX4_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(CLOSE_CALLx5, new Bonus(26, 50, GROUP_CLOSECALL, CLOSE_CALLx5, Language.Get("CLOSE_CALLX5_SHORT"), Language.Get("CLOSE_CALLX5_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(CLOSE_CALLx6, new Bonus(30, 100, GROUP_CLOSECALL, CLOSE_CALLx6, Language.Get("CLOSE_CALLX6_SHORT"), Language.Get("CLOSE_CALLX6_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(SKID, new Bonus(5, 15, GROUP_SKID, SKID, Language.Get("HARD_BRAKE_SHORT"), Language.Get("HARD_BRAKE_DESCRIPTION"), "<ACHIEVEMENT_ID_SKID>", false, true, 1));
 		// Unlike most entries, this one passes a fractional first argument of 4.5f.
 		Items.Add(SPEED, new Bonus(4.5f, 6, GROUP_SPEED, SPEED, Language.Get("SPEED_SHORT"), Language.Get("SPEED_DESCRIPTION"), "XXXXXXXXXXXX", false, true, 1));
 		
@@ -208,10 +206,10 @@ public class BonusList
 		Items.Add(SWEEPER4, new Bonus(23, 50, GROUP_SWEEPER, SWEEPER4, Language.Get("SWEEPER_SHORT"), Language.Get("SWEEPER4_DESCRIPTION"), "<ACHIEVEMENT_ID_SWEEPER>", false, true, 1));
 		Items.Add(SWEEPER5, new Bonus(28, 60, GROUP_SWEEPER, SWEEPER5, Language.Get("SWEEPER_SHORT"), Language.Get("SWEEPER5_DESCRIPTION"), "<ACHIEVEMENT_ID_SWEEPER>", false, true, 1));
 		
-		Items.Add(RESERVE, new Bonus(7, GROUP_METER_TOTAL, 4, RESERVE, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
-		Items.Add(RESERVE2, new Bonus(13, 20, 4, RESERVE2, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE2_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
-		Items.Add(RESERVE5, new Bonus(19, 50, 4, RESERVE5, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE5_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
-		Items.Add(RESERVE10, new Bonus(24, 100, 4, RESERVE10, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE10_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
+		Items.Add(RESERVE, new Bonus(7, 10, GROUP_MAGICIAN, RESERVE, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
+		Items.Add(RESERVE2, new Bonus(13, 20, GROUP_MAGICIAN, RESERVE2, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE2_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
+		Items.Add(RESERVE5, new Bonus(19, 50, GROUP_MAGICIAN, RESERVE5, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE5_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
+		Items.Add(RESERVE10, new Bonus(24, 100, GROUP_MAGICIAN, RESERVE10, Language.Get("RESERVE_TANK_SHORT"), Language.Get("RESERVE10_TANK_DESCRIPTION"), "<ACHIEVEMENT_ID_RESERVE>", false, true, 1));
 		
 		// These three are the only entries with an onlyForLevel set. Each appears in the level
 		// lists for level 1, 2 or 3 only; every other entry keeps the default and shows on all
@@ -219,24 +217,24 @@ public class BonusList
 		Items.Add(METER_2K_RAIN, new Bonus(101, 150, GROUP_METER_WITH, METER_2K_RAIN, Language.Get("METER_2K_RAIN_SHORT"), Language.Get("METER_2K_RAIN_DESCRIPTION"), "BLABLA", false, true, 1, onlyForLevel: 1));
 		Items.Add(METER_2K_TRAFFIC, new Bonus(102, 150, GROUP_METER_WITH, METER_2K_TRAFFIC, Language.Get("METER_2K_TRAFFIC_SHORT"), Language.Get("METER_2K_TRAFFIC_DESCRIPTION"), "BLABLA", false, true, 1, onlyForLevel: 2));
 		Items.Add(METER_2K_DARKNESS, new Bonus(103, 150, GROUP_METER_WITH, METER_2K_DARKNESS, Language.Get("METER_2K_DARKNESS_SHORT"), Language.Get("METER_2K_DARKNESS_DESCRIPTION"), "BLABLA", false, true, 1, onlyForLevel: 3));
-		Items.Add(FUELS, new Bonus(104, 100, 4, FUELS, Language.Get("MAGICIANSFUELS_SHORT"), Language.Get("MAGICIANSFUELS_DESCRIPTION"), "<ACHIEVEMENT_ID_FUELS>", false, true, 1));
-		Items.Add(NITROS, new Bonus(105, 200, 4, NITROS, Language.Get("MAGICIANSNITROS_SHORT"), Language.Get("MAGICIANSNITROS_DESCRIPTION"), "<ACHIEVEMENT_ID_NITROS>", false, true, 1));
+		Items.Add(FUELS, new Bonus(104, 100, GROUP_MAGICIAN, FUELS, Language.Get("MAGICIANSFUELS_SHORT"), Language.Get("MAGICIANSFUELS_DESCRIPTION"), "<ACHIEVEMENT_ID_FUELS>", false, true, 1));
+		Items.Add(NITROS, new Bonus(105, 200, GROUP_MAGICIAN, NITROS, Language.Get("MAGICIANSNITROS_SHORT"), Language.Get("MAGICIANSNITROS_DESCRIPTION"), "<ACHIEVEMENT_ID_NITROS>", false, true, 1));
 		Items.Add(FULLTHROTTLE_60, new Bonus(106, 200, GROUP_FULLTHROTTLE, FULLTHROTTLE_60, Language.Get("FULL_THROTTLE_FOR_60_SEC_SHORT"), Language.Get("FULL_THROTTLE_FOR_60_SEC_DESCRIPTION"), "<ACHIEVEMENT_ID_FULLTHROTTLE>", true, true, 30));
-		Items.Add(COMBO, new Bonus(107, 200, 4, COMBO, Language.Get("MAGICIANSCOMBO_SHORT"), Language.Get("MAGICIANSCOMBO_DESCRIPTION"), "<ACHIEVEMENT_ID_COMBO>", false, true, 1));
-		Items.Add(SHIELDS, new Bonus(108, 250, 4, SHIELDS, Language.Get("MAGICIANSSHIELDS_SHORT"), Language.Get("MAGICIANSSHIELDS_DESCRIPTION"), "<ACHIEVEMENT_ID_SHIELDS>", false, true, 1));
-		Items.Add(CLOSE_CALLx7, new Bonus(109, 200, 2, CLOSE_CALLx7, Language.Get("CLOSE_CALLX7_SHORT"), Language.Get("CLOSE_CALLX7_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(MAGNETS, new Bonus(110, 250, 4, MAGNETS, Language.Get("MAGICIANSMAGNETS_SHORT"), Language.Get("MAGICIANSMAGNETS_DESCRIPTION"), "<ACHIEVEMENT_ID_MAGNETS>", false, true, 1));		
+		Items.Add(COMBO, new Bonus(107, 200, GROUP_MAGICIAN, COMBO, Language.Get("MAGICIANSCOMBO_SHORT"), Language.Get("MAGICIANSCOMBO_DESCRIPTION"), "<ACHIEVEMENT_ID_COMBO>", false, true, 1));
+		Items.Add(SHIELDS, new Bonus(108, 250, GROUP_MAGICIAN, SHIELDS, Language.Get("MAGICIANSSHIELDS_SHORT"), Language.Get("MAGICIANSSHIELDS_DESCRIPTION"), "<ACHIEVEMENT_ID_SHIELDS>", false, true, 1));
+		Items.Add(CLOSE_CALLx7, new Bonus(109, 200, GROUP_CLOSECALL, CLOSE_CALLx7, Language.Get("CLOSE_CALLX7_SHORT"), Language.Get("CLOSE_CALLX7_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(MAGNETS, new Bonus(110, 250, GROUP_MAGICIAN, MAGNETS, Language.Get("MAGICIANSMAGNETS_SHORT"), Language.Get("MAGICIANSMAGNETS_DESCRIPTION"), "<ACHIEVEMENT_ID_MAGNETS>", false, true, 1));		
 		Items.Add(CLOSE_CALLx5_WHEELING, new Bonus(111, 200, GROUP_CLOSECALL_WHEELING, CLOSE_CALLx5_WHEELING, Language.Get("CLOSE_CALLX5_SHORT_WHEELING"), Language.Get("CLOSE_CALLX5_DESCRIPTION_WHEELING"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx8, new Bonus(112, 350, 2, CLOSE_CALLx8, Language.Get("CLOSE_CALLX8_SHORT"), Language.Get("CLOSE_CALLX8_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(METER_10000, new Bonus(113, 200, 0, METER_10000, Language.Get("RAISE_10_KM_SHORT"), Language.Get("RAISE_10_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 5));
-		Items.Add(CLOSE_CALLx9, new Bonus(114, 600, 2, CLOSE_CALLx9, Language.Get("CLOSE_CALLX9_SHORT"), Language.Get("CLOSE_CALLX9_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx10, new Bonus(115, 1500, 2, CLOSE_CALLx10, Language.Get("CLOSE_CALLX10_SHORT"), Language.Get("CLOSE_CALLX10_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(CLOSE_CALLx10PLUS, new Bonus(116, 100, 2, CLOSE_CALLx10PLUS, Language.Get("CLOSE_CALLX10+_SHORT"), Language.Get("CLOSE_CALLX10+_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
-		Items.Add(METER_20000, new Bonus(117, 400, 0, METER_20000, Language.Get("RAISE_20_KM_SHORT"), Language.Get("RAISE_20_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 10));
-		Items.Add(METER_50000, new Bonus(118, 1000, 0, METER_50000, Language.Get("RAISE_50_KM_SHORT"), Language.Get("RAISE_50_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 30));
-		Items.Add(COSTOFFUEL, new Bonus(119, 1000, 9, COSTOFFUEL, Language.Get("COSTOFFUEL_SHORT"), Language.Get("COSTOFFUEL_DESCRIPTION"), "<ACHIEVEMENT_ID_COSTOFFUEL>", false, true, 1));
-		Items.Add(COSTOFHEALTH, new Bonus(120, 1000, 9, COSTOFHEALTH, Language.Get("COSTOFHEALTH_SHORT"), Language.Get("COSTOFHEALTH_DESCRIPTION"), "<ACHIEVEMENT_ID_COSTOFHEALTH>", false, true, 1));
-		Items.Add(ACCURATE, new Bonus(121, 2000, 6, ACCURATE, Language.Get("ACCURATE_SHORT"), Language.Get("ACCURATE_DESCRIPTION"), "<ACHIEVEMENT_ID_ACCURATE>", false, true, 1));
+		Items.Add(CLOSE_CALLx8, new Bonus(112, 350, GROUP_CLOSECALL, CLOSE_CALLx8, Language.Get("CLOSE_CALLX8_SHORT"), Language.Get("CLOSE_CALLX8_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(METER_10000, new Bonus(113, 200, GROUP_METER, METER_10000, Language.Get("RAISE_10_KM_SHORT"), Language.Get("RAISE_10_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 5));
+		Items.Add(CLOSE_CALLx9, new Bonus(114, 600, GROUP_CLOSECALL, CLOSE_CALLx9, Language.Get("CLOSE_CALLX9_SHORT"), Language.Get("CLOSE_CALLX9_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(CLOSE_CALLx10, new Bonus(115, 1500, GROUP_CLOSECALL, CLOSE_CALLx10, Language.Get("CLOSE_CALLX10_SHORT"), Language.Get("CLOSE_CALLX10_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(CLOSE_CALLx10PLUS, new Bonus(116, 100, GROUP_CLOSECALL, CLOSE_CALLx10PLUS, Language.Get("CLOSE_CALLX10+_SHORT"), Language.Get("CLOSE_CALLX10+_DESCRIPTION"), "<ACHIEVEMENT_ID_CLOSECALL>", true, true, 1));
+		Items.Add(METER_20000, new Bonus(117, 400, GROUP_METER, METER_20000, Language.Get("RAISE_20_KM_SHORT"), Language.Get("RAISE_20_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 10));
+		Items.Add(METER_50000, new Bonus(118, 1000, GROUP_METER, METER_50000, Language.Get("RAISE_50_KM_SHORT"), Language.Get("RAISE_50_KM_DESCRIPTION"), "zzzzzzzzzzzzzz", true, true, 30));
+		Items.Add(COSTOFFUEL, new Bonus(119, 1000, GROUP_COST, COSTOFFUEL, Language.Get("COSTOFFUEL_SHORT"), Language.Get("COSTOFFUEL_DESCRIPTION"), "<ACHIEVEMENT_ID_COSTOFFUEL>", false, true, 1));
+		Items.Add(COSTOFHEALTH, new Bonus(120, 1000, GROUP_COST, COSTOFHEALTH, Language.Get("COSTOFHEALTH_SHORT"), Language.Get("COSTOFHEALTH_DESCRIPTION"), "<ACHIEVEMENT_ID_COSTOFHEALTH>", false, true, 1));
+		Items.Add(ACCURATE, new Bonus(121, 2000, GROUP_ACCURATE, ACCURATE, Language.Get("ACCURATE_SHORT"), Language.Get("ACCURATE_DESCRIPTION"), "<ACHIEVEMENT_ID_ACCURATE>", false, true, 1));
 
 		// The one local is reused for each entry that needs delegates. Each GetProgress and
 		// goodTimeForShow assignment must come right after its own Items.Add and before the next
