@@ -9,7 +9,7 @@ public class PathDefiner{
 		CurveRight
 	}
 
-	public const int ray = 42;
+	public const int radius = 42;
 		public const int forwardLenght = 28;
 		public RoadType	type;
 		/// <summary>
@@ -19,7 +19,7 @@ public class PathDefiner{
 		public float lenght{
 			get{
 				if( type == RoadType.Straight	) return forwardLenght * multiplier;
-				else return ray * (float)Math.PI / 2f * multiplier;
+				else return radius * (float)Math.PI / 2f * multiplier;
 			}
 		}
 	

@@ -123,7 +123,7 @@ public class RoadFollower {
 
 			if(pathDefine.type == PathDefiner.RoadType.Straight){
 				// One path meter spans 3 world units, so a straight of lenght 10 moves 30 units.
-				currentPrevPoint = currentPrevPoint + currentForward * pathDefine.lenght * 3;
+				currentPrevPoint = currentPrevPoint + currentForward * pathDefine.lenght * PathDefiner.scale;
 			}else if(pathDefine.type == PathDefiner.RoadType.CurveLeft || pathDefine.type == PathDefiner.RoadType.CurveRight){
 				float direciton = 1;
 				if(pathDefine.type == PathDefiner.RoadType.CurveRight)
@@ -133,7 +133,7 @@ public class RoadFollower {
 				
 				// The arc radius is fixed at 42 path meters (126 world units), at right angles to
 				// the heading and on the turning side.
-				Vector3 circleCenter = currentPrevPoint - Quaternion.Euler(0, 90f, 0) * currentForward * 42f * 3f * direciton;
+				Vector3 circleCenter = currentPrevPoint - Quaternion.Euler(0, 90f, 0) * currentForward * PathDefiner.radius * PathDefiner.scale * direciton;
 				var nextPrevPoint = circleCenter + rotQuaternion * (currentPrevPoint - circleCenter);
 				
 				currentPrevPoint = nextPrevPoint;
@@ -160,7 +160,7 @@ public class RoadFollower {
 			currentMeterOverStep -= pathDefine.lenght;
 
 			if(pathDefine.type == PathDefiner.RoadType.Straight){
-				currentPrevPoint = currentPrevPoint + currentForward * pathDefine.lenght * 3;
+				currentPrevPoint = currentPrevPoint + currentForward * pathDefine.lenght * PathDefiner.scale;
 			}else if(pathDefine.type == PathDefiner.RoadType.CurveLeft || pathDefine.type == PathDefiner.RoadType.CurveRight){
 				float direciton = 1;
 				if(pathDefine.type == PathDefiner.RoadType.CurveRight)
@@ -168,7 +168,7 @@ public class RoadFollower {
 				
 				Quaternion rotQuaternion = Quaternion.Euler(0, -90 * pathDefine.multiplier * direciton, 0); // rotate vector around center of circle for 90degree
 				
-				Vector3 circleCenter = currentPrevPoint - Quaternion.Euler(0, 90f, 0) * currentForward * 42f * 3f * direciton;
+				Vector3 circleCenter = currentPrevPoint - Quaternion.Euler(0, 90f, 0) * currentForward * PathDefiner.radius * PathDefiner.scale * direciton;
 				var nextPrevPoint = circleCenter + rotQuaternion * (currentPrevPoint - circleCenter);
 				
 				currentPrevPoint = nextPrevPoint;
@@ -184,7 +184,7 @@ public class RoadFollower {
 
 		if(pathDefine.type == PathDefiner.RoadType.Straight){
 			currentCurveFactor = 0;
-			return currentPrevPoint + currentForward * 3f * currentMeterOverStep; // 3 : lunghezza segmento.
+			return currentPrevPoint + currentForward * PathDefiner.scale * currentMeterOverStep;
 		}else if(pathDefine.type == PathDefiner.RoadType.CurveLeft || pathDefine.type == PathDefiner.RoadType.CurveRight){
 			currentCurveFactor = -1;
 
@@ -196,7 +196,7 @@ public class RoadFollower {
 			float rotation = -90 * pathDefine.multiplier * currentMeterOverStep / pathDefine.lenght * -currentCurveFactor;
 			Quaternion rotQuaternion = Quaternion.Euler(0, rotation, 0); // rotate vector around center of circle for 90degree
 			
-			Vector3 circleCenter = currentPrevPoint - Quaternion.Euler(0, 90f, 0) * currentForward * 42f * 3f * -currentCurveFactor;
+			Vector3 circleCenter = currentPrevPoint - Quaternion.Euler(0, 90f, 0) * currentForward * PathDefiner.radius * PathDefiner.scale * -currentCurveFactor;
 			return circleCenter + rotQuaternion * (currentPrevPoint - circleCenter);
 		}else{
 			throw new UnityException("NOT IMPLEMENTED!");

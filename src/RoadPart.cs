@@ -33,7 +33,7 @@ public class RoadPart : MonoBehaviour {
 		
 		foreach(var p in path){
 			if(p.type == PathDefiner.RoadType.Straight){
-				Vector3 nextPoint1 = point + forward * p.lenght * 3;
+				Vector3 nextPoint1 = point + forward * p.lenght * PathDefiner.scale;
 				point = nextPoint1;
 			}else if(p.type == PathDefiner.RoadType.CurveLeft || p.type == PathDefiner.RoadType.CurveRight){
 				float direciton = 1;
@@ -46,7 +46,7 @@ public class RoadPart : MonoBehaviour {
 				
 				// Curve centre at 42 path meters times 3 units, to the right of the heading for
 				// left curves and to the left for right curves.
-				Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * 42f * 3f * direciton;
+				Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * PathDefiner.radius * PathDefiner.scale * direciton;
 				Vector3 nextPoint2 = circleCenter + rotQuaternion * (point - circleCenter);
 				point = nextPoint2;
 				forward = rotQuaternion * forward;
@@ -78,7 +78,7 @@ public class RoadPart : MonoBehaviour {
 			// Boundary meters belong to the earlier entry.
 			if(meter <= p.lenght){
 				if(p.type == PathDefiner.RoadType.Straight){
-					return (point + forward * 3 * meter);
+					return (point + forward * PathDefiner.scale * meter);
 				}else if(p.type == PathDefiner.RoadType.CurveLeft || p.type == PathDefiner.RoadType.CurveRight){
 					float direciton = 1;
 					if(p.type == PathDefiner.RoadType.CurveRight)
@@ -88,13 +88,13 @@ public class RoadPart : MonoBehaviour {
 					
 					Quaternion rotQuaternion = Quaternion.Euler(0, rotation, 0); // rotate vector around center of circle for 90degree
 					
-					Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * 42f * 3f * direciton;
+					Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * PathDefiner.radius * PathDefiner.scale * direciton;
 					return circleCenter + rotQuaternion * (point - circleCenter);
 				}
 			}else{
 				meter -= p.lenght;
 				if(p.type == PathDefiner.RoadType.Straight){
-					Vector3 nextPoint1 = point + forward * p.lenght * 3;
+					Vector3 nextPoint1 = point + forward * p.lenght * PathDefiner.scale;
 					point = nextPoint1;
 				}else if(p.type == PathDefiner.RoadType.CurveLeft || p.type == PathDefiner.RoadType.CurveRight){
 					float direciton = 1;
@@ -103,7 +103,7 @@ public class RoadPart : MonoBehaviour {
 
 					Quaternion rotQuaternion = Quaternion.Euler(0, -90 * p.multiplier * direciton, 0); // rotate vector around center of circle for 90degree
 					
-					Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * 42f * 3f * direciton;
+					Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * PathDefiner.radius * PathDefiner.scale * direciton;
 					Vector3 nextPoint2 = circleCenter + rotQuaternion * (point - circleCenter);
 					point = nextPoint2;
 					forward = rotQuaternion * forward;
@@ -153,7 +153,7 @@ public class RoadPart : MonoBehaviour {
 		foreach(var p in path){
 			d += p.lenght;
 			if(p.type == PathDefiner.RoadType.Straight){
-				Vector3 nextPoint1 = point + forward * p.lenght * 3;
+				Vector3 nextPoint1 = point + forward * p.lenght * PathDefiner.scale;
 				Gizmos.color = Color.red;
 				Gizmos.DrawSphere(nextPoint1,2.6f);
 				point = nextPoint1;
@@ -166,7 +166,7 @@ public class RoadPart : MonoBehaviour {
 				float rotation = -90 * p.multiplier * direciton;
 				Quaternion rotQuaternion = Quaternion.Euler(0, rotation, 0); // rotate vector around center of circle for 90degree
 
-				Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * 42f * 3f * direciton;
+				Vector3 circleCenter = point - Quaternion.Euler(0, 90f, 0) * forward * PathDefiner.radius * PathDefiner.scale * direciton;
 				Gizmos.color = Color.blue;
 				Gizmos.DrawSphere(circleCenter,1.6f);
 
