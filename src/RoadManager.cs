@@ -92,7 +92,7 @@ public class RoadManager : MonoBehaviour {
 		currentRoadPartIndex = Random.Range(0,roadParts.Length);
 
 		// The first part is picked uniformly and ignores the weights.
-		currentRoadPart = (Instantiate(roadParts[currentRoadPartIndex].gameObject) as GameObject).GetComponent<RoadPart>();
+		currentRoadPart = Instantiate(roadParts[currentRoadPartIndex].gameObject).GetComponent<RoadPart>();
 		currentRoadPart.transform.position = Vector3.zero;
 		currentRoadPart.gameObject.SetActive(true);
 		currentRoadPart.Initialize(0);
@@ -143,13 +143,13 @@ public class RoadManager : MonoBehaviour {
 
 	public void BuildNext(){
 		
-		int spinneTrovata = Random.Range(0,totalProbabilitySplit);
+		int draw = Random.Range(0,totalProbabilitySplit);
 
-		int tccc = 0;
-		while(	spinneTrovata >= probabilitySplitter[tccc]	) tccc++;
+		int partIndex = 0;
+		while(	draw >= probabilitySplitter[partIndex]	) partIndex++;
 
-		currentRoadPartIndex = tccc;
-		RoadPart partInstace = (Instantiate(roadParts[currentRoadPartIndex].gameObject) as GameObject).GetComponent<RoadPart>();
+		currentRoadPartIndex = partIndex;
+		RoadPart partInstace = Instantiate(roadParts[currentRoadPartIndex].gameObject).GetComponent<RoadPart>();
 		// The new part continues from the end point and heading of the previous one.
 		partInstace.transform.position = currentRoadPart.LastPoint;
 		partInstace.transform.LookAt(currentRoadPart.LastPoint + currentRoadPart.LastForward);
@@ -183,8 +183,8 @@ public class RoadManager : MonoBehaviour {
 		}
 
 		RoadFollower fuelFollower = new RoadFollower(currentRoadPart);
-		var step2 = UnityEngine.Random.Range(currentRoadPart.TotalLenght*.1f, currentRoadPart.TotalLenght*.9f);
-		var fuelPos = fuelFollower.GetNextPointForStep(step2) + Vector3.up*2.5f + RandomPositionX(false)*fuelFollower.GetCurrentRightDirection();
+		var fuelStep = UnityEngine.Random.Range(currentRoadPart.TotalLenght*.1f, currentRoadPart.TotalLenght*.9f);
+		var fuelPos = fuelFollower.GetNextPointForStep(fuelStep) + Vector3.up*2.5f + RandomPositionX(false)*fuelFollower.GetCurrentRightDirection();
 		GameObject fuelP = (GameObject) Object.Instantiate(FuelPowerUp, fuelPos, Quaternion.identity);
 		
 		fuelP.transform.parent = currentRoadPart.transform;
@@ -195,17 +195,17 @@ public class RoadManager : MonoBehaviour {
 		fuelDestr.CurrentPosition = fuelFollower.CurrentPosition;
 
 		RoadFollower powerUpFollower = new RoadFollower(currentRoadPart);
-		int choice5 = UnityEngine.Random.Range(0, powerupCollection.childCount);
-		var step3 = UnityEngine.Random.Range(currentRoadPart.TotalLenght*.1f, currentRoadPart.TotalLenght*.9f);
-		var cPos2 = powerUpFollower.GetNextPointForStep(step3) + Vector3.up*2.5f + RandomPositionX(false)*powerUpFollower.GetCurrentRightDirection();
-		GameObject powerup = (GameObject) Object.Instantiate(powerupCollection.GetChild(choice5).gameObject, cPos2, Quaternion.identity);
+		int powerUpChoice = UnityEngine.Random.Range(0, powerupCollection.childCount);
+		var powerUpStep = UnityEngine.Random.Range(currentRoadPart.TotalLenght*.1f, currentRoadPart.TotalLenght*.9f);
+		var powerUpPos = powerUpFollower.GetNextPointForStep(powerUpStep) + Vector3.up*2.5f + RandomPositionX(false)*powerUpFollower.GetCurrentRightDirection();
+		GameObject powerup = (GameObject) Object.Instantiate(powerupCollection.GetChild(powerUpChoice).gameObject, powerUpPos, Quaternion.identity);
 		
 		powerup.transform.parent = currentRoadPart.transform;
-		powerup.transform.localRotation = powerUpFollower.GetCurrentRotation() * powerupCollection.GetChild(choice5).rotation;
+		powerup.transform.localRotation = powerUpFollower.GetCurrentRotation() * powerupCollection.GetChild(powerUpChoice).rotation;
 
-		RoadPartDestructor p2destr = powerup.GetComponent<RoadPartDestructor>();
-		p2destr.currentRoadPart = currentRoadPart;
-		p2destr.CurrentPosition = powerUpFollower.CurrentPosition;
+		RoadPartDestructor powerUpDestr = powerup.GetComponent<RoadPartDestructor>();
+		powerUpDestr.currentRoadPart = currentRoadPart;
+		powerUpDestr.CurrentPosition = powerUpFollower.CurrentPosition;
 
 
 		//Mezzi stradali
