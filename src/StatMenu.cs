@@ -162,10 +162,10 @@ public class StatMenu : MonoBehaviour
 		int tGameTotal=0;
 		int tLvlTotal=0;
 		int tBestPerfect=0;
-		int tCrashTotal=0;
+		int tDestroyTotal=0;
 		int tSweepTotal=0;
 		int tNoFuelTotal=0;
-		int tDestroyTotal=0;
+		int tCrashTotal=0;
 		int tFuelTot=0;
 		int tNitroTot=0;
 		int tMagnetTot=0;
@@ -180,11 +180,11 @@ public class StatMenu : MonoBehaviour
 			if( StatMenu.BestPerfectGame > tBestPerfect)
 				tBestPerfect = StatMenu.BestPerfectGame;
 				
-			tCrashTotal += StatMenu.VehiclesCrashTotal;			
+			tDestroyTotal += StatMenu.VehiclesCrashTotal;			
 			tSweepTotal += StatMenu.VehiclesSweepedTotal;			
 			tNoFuelTotal += StatMenu.NoFuelTotal;	
 			
-			tDestroyTotal += StatMenu.CrashTotal;		
+			tCrashTotal += StatMenu.CrashTotal;		
 			
 			tFuelTot +=StatMenu.Fuel;
 			tNitroTot +=StatMenu.Nitro;
@@ -206,9 +206,9 @@ public class StatMenu : MonoBehaviour
 		add(Language.Get("BESTGAMEPERFECT"),string.Format(Language.AppCulture,"{0:n0}",tBestPerfect) );
 
 		add(Language.Get("TOTAL VEHICLES SWEEPED"),string.Format(Language.AppCulture,"{0:n0}",tSweepTotal) );
-		add(Language.Get("TOTAL VEHICLES DESTROYED"),string.Format(Language.AppCulture,"{0:n0}",tCrashTotal) );
+		add(Language.Get("TOTAL VEHICLES DESTROYED"),string.Format(Language.AppCulture,"{0:n0}",tDestroyTotal) );
 		add(Language.Get("TOTAL NO FUEL"),string.Format(Language.AppCulture,"{0:n0}",tNoFuelTotal ) );
-		add(Language.Get("TOTAL CRASH"),string.Format(Language.AppCulture,"{0:n0}",tDestroyTotal) );
+		add(Language.Get("TOTAL CRASH"),string.Format(Language.AppCulture,"{0:n0}",tCrashTotal) );
 
 
 		
