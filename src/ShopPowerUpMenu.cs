@@ -26,35 +26,34 @@ public class ShopPowerUpMenu : ShopMenu
 	}
 	
 	/// <summary>
-	/// Here cost holds the current upgrade level, and price holds the effect value for that level,
-	/// which is shown in the description.
+	/// The effect value of the current upgrade level is shown in the description.
 	/// </summary>
 	override protected void RenderSelected ()
 	{	
-		int price=0;
-		int cost = 0;
+		int quantity=0;
+		int level = 0;
 		
 		PowerupProperty item =properties.powerups[ currentIndex ];
 
 		if(currentIndex==0){
-			cost = Setups.PowerUpFuelLevel;
-			price = Setups.FUEL_QUANTITY [cost];
+			level = Setups.PowerUpFuelLevel;
+			quantity = Setups.FUEL_QUANTITY [level];
 		}
 		if(currentIndex==1){
-			cost = Setups.PowerUpMagnetLevel;
-			price = Setups.MAGNET_DURATIONS[cost];
+			level = Setups.PowerUpMagnetLevel;
+			quantity = Setups.MAGNET_DURATIONS[level];
 		}
 		if(currentIndex==2){
-			cost = Setups.PowerUpShieldLevel;
-			price = Setups.SHIELD_DURATIONS[cost];
+			level = Setups.PowerUpShieldLevel;
+			quantity = Setups.SHIELD_DURATIONS[level];
 
 		}
 		if(currentIndex==3){
-			cost = Setups.PowerUpNitroLevel;
-			price = Setups.NITRO_QUANTITY[cost];
+			level = Setups.PowerUpNitroLevel;
+			quantity = Setups.NITRO_QUANTITY[level];
 		}
 
-		Description.text = string.Format(Language.Get ("POWERUPDESCRIPTION"+currentIndex.ToString() ),price);
+		Description.text = string.Format(Language.Get ("POWERUPDESCRIPTION"+currentIndex.ToString() ),quantity);
 				
 		RandomCameraTitle.instance.lookAt = PowerUpCollections.GetChild(currentIndex);
 		RandomCameraTitle.instance.lockAngle = false;
@@ -66,14 +65,14 @@ public class ShopPowerUpMenu : ShopMenu
 
 		// Level 4 is the top, so the upgrade panel is hidden. Otherwise the price is that of the
 		// next level, e.g. level 2 reads costs[3].
-		if(cost == 4){
+		if(level == 4){
 			UpdatePanel.SetActive(false);
 		}
 		else{
 
 			UpdatePanel.SetActive(true);
 			
-			int costo =  item.costs[cost+1];
+			int costo =  item.costs[level+1];
 		
 			int coins = Setups.Coins;
 			this.price.text = string.Format (Language.Get ("COST"), costo, coins);
@@ -101,10 +100,10 @@ public class ShopPowerUpMenu : ShopMenu
 		
 		PowerupProperty item = properties.powerups[ currentIndex ];
 		// The level is read back from the power-up's own PlayerPrefs key and stored raised by one.
-		int cost = PlayerPrefs.GetInt( item.PlayerPrefsLevelName, 0 );
+		int level = PlayerPrefs.GetInt( item.PlayerPrefsLevelName, 0 );
 		
 		
-		PlayerPrefs.SetInt( item.PlayerPrefsLevelName, cost + 1 );
+		PlayerPrefs.SetInt( item.PlayerPrefsLevelName, level + 1 );
 		Setups.Coins -= currentCost;
 		RenderSelected();
 			
