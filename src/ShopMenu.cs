@@ -233,18 +233,14 @@ public class ShopMenu : MonoBehaviour
 			if (itemPrefsId == "BikeItem") {
 				
 				
-				int BONUSMOTOBIKES  = PlayerPrefs.GetInt("BONUSMOTOBIKES", 0 );
-				
-				if( BONUSMOTOBIKES == 0 ){
+				if( PlayerPrefs.GetInt("BONUSMOTOBIKES", 0 ) == 0 ){
 					
 					BonusList.RaiseBonus("BONUSMOTOBIKES");
 				}
 			}
 			else{
 				
-				int BONUSBIKERS  = PlayerPrefs.GetInt("BONUSBIKERS", 0 );
-				
-				if( BONUSBIKERS == 0 ){
+				if( PlayerPrefs.GetInt("BONUSBIKERS", 0 ) == 0 ){
 					
 					BonusList.RaiseBonus("BONUSBIKERS");
 				}
