@@ -576,7 +576,7 @@ public class BikerController : MonoBehaviour {
 				EmitCoinTimeForNext = EmitCoinTimeForNext - Time.deltaTime;
 				if (EmitCoinTimeForNext < 0){
 					EmitCoin--;
-					GameObject newCoin = (GameObject)Instantiate(RoadManager.instance.coinPowerup.gameObject, transform.position, transform.rotation);
+					Instantiate(RoadManager.instance.coinPowerup.gameObject, transform.position, transform.rotation);
 					EmitCoinTimeForNext = EmitCoinEvery; 
 				}
 			}
@@ -852,8 +852,7 @@ public class BikerController : MonoBehaviour {
 				int totalCrashes = GameMenuManager.instance.vehiclescrashedTotal +  GameMenuManager.instance.TotaleCrashPrec;
 				// The destroyer bonus fires each time the combined total of crashes, from this run
 				// and earlier ones, is a multiple of 500.
-				int sobound = totalCrashes % TARGET_DESTROYER;
-				if (sobound == 0){
+				if (totalCrashes % TARGET_DESTROYER == 0){
 					BonusList.RaiseBonus("BONUSDESTROYER");
 				}
 
@@ -1032,7 +1031,7 @@ public class BikerController : MonoBehaviour {
 		
 		// About half of the pickups (a roll above 500 out of 0..999) play act-1, and the rest play
 		// act-2.
-		if (UnityEngine.Random.Range(0, 1000) > TARGET_DESTROYER ){
+		if (UnityEngine.Random.Range(0, 1000) > 500 ){
 			animator.SetTrigger("act-1");
 		}else{
 			animator.SetTrigger("act-2");

@@ -63,7 +63,7 @@ public class Powerup : RoadPartDestructor {
 					if (BikerController.instance.ActiveMagnet)
 					{
 						BikerController.instance.CoinsTakedWithMagnet++;
-						if (BikerController.instance.EnableMagnet && BikerController.instance.CoinsTakedWithMagnet == 50)
+						if (BikerController.instance.EnableMagnet && BikerController.instance.CoinsTakedWithMagnet == BikerController.TARGET_COINSTAKEDWITHMAGNET)
 						{
 							BonusList.RaiseBonus ("BONUSMAGNETS");
 							BikerController.instance.CoinsTakedWithMagnet = 0;
