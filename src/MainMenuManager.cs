@@ -234,9 +234,6 @@ public class MainMenuManager  : MonoBehaviour {
 	/// home.
 	/// </summary>
 	public void Reset(){
-		int lastPartial=StatMenu .LastRecord;
-		int lastTotal = StatMenu .LastRecordTotal;
-		int lastQuality = Setups .QualityLevel;
 		PlayerPrefs.DeleteAll ();
 		Setups.Init();
 		Home ();

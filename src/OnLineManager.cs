@@ -81,7 +81,7 @@ public class OnLineManager : MonoBehaviour {
 	}
 	
 	public void ConnectionMessage(){
-		AndroidMessage androidMessage = AndroidMessage.Create (Language.Get("ConnectionMessageTitle"),Language.Get("ConnectionMessageText"),Language.Get("ConnectionMessageTry" ));
+		AndroidMessage.Create (Language.Get("ConnectionMessageTitle"),Language.Get("ConnectionMessageText"),Language.Get("ConnectionMessageTry" ));
 		
 	}
 	
