@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start (#10): the splash, the app link, and the settings kept from one start to the next.</summary>
+/// <summary>The start: the splash, the app link, and the settings kept from one start to the next.</summary>
 public class HostTests
 {
 	const string HomeShown = "Play: \"PLAY\"";

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The Level scene's jobs (issue 12), played as the player does: the host's commands from the Menu to
+/// The Level scene's jobs, played as the player does: the host's commands from the Menu to
 /// the ride, its keys and touches. Where a situation is hard to reach by riding (a pickup or a car
 /// right on the bike), the test puts a clone of the scene's own template or a live traffic car there
 /// through its transform; the game's own Update and contacts do the rest.
@@ -586,7 +586,7 @@ public class LevelTests
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	/// <summary>Issue 6: a challenge gained in a ride is paid, shown, listed, counted and kept.</summary>
+	/// <summary>A challenge gained in a ride is paid, shown, listed, counted and kept.</summary>
 	[Fact]
 	public void AChallengeGainedInARideIsPaidShownTickedInTheMenuCountedByThePickerAndKeptAfterARestart()
 	{

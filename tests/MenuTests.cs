@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Menu scene (#11), played through the host's commands.</summary>
+/// <summary>The Menu scene, played through the host's commands.</summary>
 public class MenuTests
 {
 	const string HomeShown = "Play: \"PLAY\"";
