@@ -360,12 +360,12 @@ public class BikerController : MonoBehaviour {
 			}
 		}
 
-		bool anywhile = this.isWheeling();
-		if (anywhile != lastIsWheeling){
-			if (anywhile){
+		bool wheeling = this.isWheeling();
+		if (wheeling != lastIsWheeling){
+			if (wheeling){
 				BonusList.RaiseBonus("BONUSWHEELING");
 			}
-			lastIsWheeling = anywhile;
+			lastIsWheeling = wheeling;
 		}
 
 		// Nitro cut by brake

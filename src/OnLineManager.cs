@@ -45,9 +45,9 @@ public class OnLineManager : MonoBehaviour {
 			AchievementsKm.Clear();
 			AchievementsKm.AddRange(BonusList.Items.Values);
 
-			foreach(Bonus  app in AchievementsKm){
-				if( app.order < 199  && app.order > 221){
-					AchievementsKm.Remove(app);
+			foreach(Bonus  bonus in AchievementsKm){
+				if( bonus.order < 199  && bonus.order > 221){
+					AchievementsKm.Remove(bonus);
 				}
 			}
 
@@ -56,10 +56,10 @@ public class OnLineManager : MonoBehaviour {
 
 			foreach (GPAchievement ach in GooglePlayManager.Instance.Achievements) {
 
-					foreach(Bonus app in AchievementsKm){
-						if (app.achievementID == ach.Id){
+					foreach(Bonus bonus in AchievementsKm){
+						if (bonus.achievementID == ach.Id){
 
-							if(app.gained && ach.State == GPAchievementState.STATE_REVEALED){
+							if(bonus.gained && ach.State == GPAchievementState.STATE_REVEALED){
 								Debug.Log("achievement update");
 								GooglePlayManager.Instance.UnlockAchievementById(ach.Id);
 							}
