@@ -67,7 +67,7 @@ public class RoadFollower {
 			// Yaw grows linearly with progress, reaching -90*multiplier degrees at the end of the
 			// entry. With multiplier 1, lenght 10 and 5 meters in on a right curve, that is 45
 			// degrees.
-			float rotation = -90f * ((float)pathDefine.multiplier) * currentMeterOverStep / pathDefine.lenght * -currentCurveFactor;
+			float rotation = -90f * pathDefine.multiplier * currentMeterOverStep / pathDefine.lenght * -currentCurveFactor;
 			return entryRotation * Quaternion.Euler(0, rotation, 0);
 		}else{
 			throw new UnityException("NOT IMPLEMENTED!");
